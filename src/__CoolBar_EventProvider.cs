@@ -98,7 +98,7 @@ namespace ComCtl3
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
                             // Delegate.Equals compares target and method, so a new delegate built
                             // for the same method and object still matches.
-                            if ((helper.m_OLECompleteDragDelegate != null) && ((helper.m_OLECompleteDragDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_OLECompleteDragDelegate != null) && helper.m_OLECompleteDragDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 // The cookie tells the connection point which of its advised sinks
@@ -176,7 +176,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_OLEDragDropDelegate != null) && ((helper.m_OLEDragDropDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_OLEDragDropDelegate != null) && helper.m_OLEDragDropDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -245,7 +245,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_OLEDragOverDelegate != null) && ((helper.m_OLEDragOverDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_OLEDragOverDelegate != null) && helper.m_OLEDragOverDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -313,7 +313,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_OLEGiveFeedbackDelegate != null) && ((helper.m_OLEGiveFeedbackDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_OLEGiveFeedbackDelegate != null) && helper.m_OLEGiveFeedbackDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -381,7 +381,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_OLESetDataDelegate != null) && ((helper.m_OLESetDataDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_OLESetDataDelegate != null) && helper.m_OLESetDataDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -450,7 +450,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_OLEStartDragDelegate != null) && ((helper.m_OLEStartDragDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_OLEStartDragDelegate != null) && helper.m_OLEStartDragDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -519,7 +519,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_ResizeDelegate != null) && ((helper.m_ResizeDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_ResizeDelegate != null) && helper.m_ResizeDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -588,7 +588,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_MouseMoveDelegate != null) && ((helper.m_MouseMoveDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_MouseMoveDelegate != null) && helper.m_MouseMoveDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -656,7 +656,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_MouseDownDelegate != null) && ((helper.m_MouseDownDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_MouseDownDelegate != null) && helper.m_MouseDownDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -723,7 +723,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_MouseUpDelegate != null) && ((helper.m_MouseUpDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_MouseUpDelegate != null) && helper.m_MouseUpDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -792,7 +792,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_ClickDelegate != null) && ((helper.m_ClickDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_ClickDelegate != null) && helper.m_ClickDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -859,7 +859,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_DblClickDelegate != null) && ((helper.m_DblClickDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_DblClickDelegate != null) && helper.m_DblClickDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -927,7 +927,7 @@ namespace ComCtl3
                         do
                         {
                             __CoolBar_SinkHelper helper = (__CoolBar_SinkHelper) this.m_aEventSinkHelpers[index];
-                            if ((helper.m_HeightChangedDelegate != null) && ((helper.m_HeightChangedDelegate.Equals(handler) ? 1 : 0) != 0))
+                            if ((helper.m_HeightChangedDelegate != null) && helper.m_HeightChangedDelegate.Equals(handler))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
