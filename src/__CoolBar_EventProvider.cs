@@ -32,12 +32,11 @@ namespace ComCtl3
         private void Init()
         {
             IConnectionPoint connectionPoint = null;
-            // IID of the control's event interface, built from its byte layout.
-            Guid eventsGuid = new Guid(new byte[] { 0x96, 0x1d, 0x91, 0x38, 0x48, 0xe4, 0xd0, 0x11, 0x84, 0xa3, 0, 0xdd, 1, 0x10, 0x41, 0x59 });
+            Guid eventsGuid = typeof(__CoolBar).GUID;
             // A failing HRESULT surfaces as an exception. m_ConnectionPoint then stays null, so
             // the next add_ tries Init again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            this.m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            this.m_ConnectionPoint = connectionPoint;
             // A new list is safe here because Init runs only while the connection point is null,
             // and the remove path clears both fields together.
             this.m_aEventSinkHelpers = new ArrayList();
