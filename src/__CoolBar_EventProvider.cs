@@ -58,13 +58,10 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
                 // If Advise throws, the helper never joins the list, and the finally block still
-                // releases the lock.
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                // The cookie is stored before the helper joins the list, so remove_ always has a
-                // valid cookie to pass to Unadvise.
-                item.m_dwCookie = pdwCookie;
+                // releases the lock. The cookie is stored before the helper joins the list, so
+                // remove_ always has a valid cookie to pass to Unadvise.
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_OLECompleteDragDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -145,9 +142,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_OLEDragDropDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -214,9 +209,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_OLEDragOverDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -283,9 +276,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_OLEGiveFeedbackDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -350,9 +341,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_OLESetDataDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -419,9 +408,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_OLEStartDragDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -488,9 +475,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_ResizeDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -557,9 +542,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_MouseMoveDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -625,9 +608,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_MouseDownDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -693,9 +674,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_MouseUpDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -761,9 +740,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_ClickDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -829,9 +806,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_DblClickDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
@@ -896,9 +871,7 @@ namespace ComCtl3
                     this.Init();
                 }
                 __CoolBar_SinkHelper item = new __CoolBar_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(item, out pdwCookie);
-                item.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(item, out item.m_dwCookie);
                 item.m_HeightChangedDelegate = handler;
                 this.m_aEventSinkHelpers.Add(item);
             }
