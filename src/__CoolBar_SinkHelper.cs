@@ -35,20 +35,6 @@ namespace ComCtl3
 
         internal __CoolBar_SinkHelper()
         {
-            this.m_dwCookie = 0;
-            this.m_OLECompleteDragDelegate = null;
-            this.m_OLEDragDropDelegate = null;
-            this.m_OLEDragOverDelegate = null;
-            this.m_OLEGiveFeedbackDelegate = null;
-            this.m_OLESetDataDelegate = null;
-            this.m_OLEStartDragDelegate = null;
-            this.m_ResizeDelegate = null;
-            this.m_MouseMoveDelegate = null;
-            this.m_MouseDownDelegate = null;
-            this.m_MouseUpDelegate = null;
-            this.m_ClickDelegate = null;
-            this.m_DblClickDelegate = null;
-            this.m_HeightChangedDelegate = null;
         }
 
         /// <summary>
