@@ -1,6 +1,5 @@
 namespace ComCtl3
 {
-    using System;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 

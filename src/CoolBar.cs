@@ -1,7 +1,4 @@
-using System.ComponentModel;
 using System.Runtime.InteropServices;
-using System.Security;
-using System.Security.Permissions;
 using VBRUN;
 
 

@@ -1,7 +1,4 @@
-using System;
 using System.Runtime.InteropServices;
-using System.Security;
-using System.Security.Permissions;
 using stdole;
 
 namespace ComCtl3

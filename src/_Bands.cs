@@ -1,9 +1,6 @@
 using System.Collections;
-using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using System.Security;
-using System.Security.Permissions;
 
 namespace ComCtl3
 {

@@ -1,9 +1,4 @@
-using System.ComponentModel;
-using System;
 using System.Runtime.InteropServices;
-using System.Security;
-using System.Security.Permissions;
-using stdole;
 using VBRUN;
 
 
