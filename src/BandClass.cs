@@ -17,13 +17,13 @@ namespace ComCtl3
         [DispId(0x68030019), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.Struct)]
         public virtual extern object get_Tag();
         [DispId(0x68030019), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void set_Tag([In, Out, MarshalAs(UnmanagedType.Struct)] ref object p0);
+        public virtual extern void set_Tag([In, Out, MarshalAs(UnmanagedType.Struct)] ref object value);
         /// <summary>
         /// The picture crosses as an OLE picture interface pointer.
         /// </summary>
         [DispId(0x68030020), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.Struct)]
         public virtual extern object get_Picture();
         [DispId(0x68030020), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void set_Picture([MarshalAs(UnmanagedType.Interface), In] stdole.StdPicture p0);
+        public virtual extern void set_Picture([MarshalAs(UnmanagedType.Interface), In] stdole.StdPicture value);
     }
 }

@@ -12,7 +12,7 @@ namespace ComCtl3
 		/// The getter and setter share one DispId, as a COM property's put and get accessors do.
 		/// </summary>
 		[DispId(1745027104)]
-		void set_Picture([In][MarshalAs(UnmanagedType.Interface)] StdPicture p0);
+		void set_Picture([In][MarshalAs(UnmanagedType.Interface)] StdPicture value);
 
 		[DispId(1745027104)]
 		[return: MarshalAs(UnmanagedType.Struct)]
@@ -23,7 +23,7 @@ namespace ComCtl3
 		/// caller's variable is marshaled in both directions.
 		/// </summary>
 		[DispId(1745027097)]
-		void set_Tag([In][Out][MarshalAs(UnmanagedType.Struct)] ref object p0);
+		void set_Tag([In][Out][MarshalAs(UnmanagedType.Struct)] ref object value);
 
 		[DispId(1745027097)]
 		[return: MarshalAs(UnmanagedType.Struct)]
